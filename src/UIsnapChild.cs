@@ -95,8 +95,8 @@ public class UIsnapChild : UICenterOnChild {
 		}
 	
 		// The index is capped at childCount - slots so the last page stays full instead of leaving
-		// empty slots, e.g. 10 children and 4 slots cap it at 6.
-		closest_index = closest_index > trans.childCount - numItemsVisible ? (int)(trans.childCount - numItemsVisible) : closest_index;
+		// empty slots, e.g. 10 children and 4 slots cap it at 6; with fewer children than slots it is 0.
+		closest_index = closest_index > trans.childCount - numItemsVisible ? Mathf.Max (0, (int)(trans.childCount - numItemsVisible)) : closest_index;
 		closest = trans.GetChild (closest_index);
 		// Center the object on the spot
 		CenterOn (closest, center);
