@@ -25,14 +25,20 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// Registers the scenes and loads one, as the engine does when the game starts, then runs its
-	/// first frame and the first frame of what that one made.
+	/// Registers the scenes and loads one, as the engine does when the game starts.
 	/// </summary>
 	public static void Start (int scene) {
 		Scenes.Register ();
 		Application.LoadLevel (scene);
+		Step ();
+	}
+
+	//one frame; when it loads a level, one more, in which what the new scene made in its first frame starts
+	static string Step () {
+		bool loading = Application.isLoadingLevel;
 		Engine.Frame ();
-		Engine.Frame ();
+		if (loading) Engine.Frame ();
+		return "";
 	}
 
 	public static string Run (string line) {
@@ -59,16 +65,14 @@ public static class Program {
 		if (target == null) return "no " + name + " to click\n";
 		if (!target.enabled) return name + " takes no clicks now\n";
 		target.gameObject.SendMessage ("OnClick");
-		Engine.Frame ();
-		return "";
+		return Step ();
 	}
 
 	static string Slide (string name, float value) {
 		UISlider slider = Object.FindObjectsOfType<UISlider> ().FirstOrDefault (s => s.name == name);
 		if (slider == null) return "no slider " + name + "\n";
 		slider.value = value;
-		Engine.Frame ();
-		return "";
+		return Step ();
 	}
 
 	//a scroll view is moved and its drag ends; on the preview the mouse is pressed mid-screen, moved and released
@@ -79,8 +83,7 @@ public static class Program {
 			UICamera.currentTouch = new UICamera.MouseOrTouch { totalDelta = new Vector2 (dx, 0f) };
 			if (view.onDragFinished != null) view.onDragFinished ();
 			UICamera.currentTouch = null;
-			Engine.Frame ();
-			return "";
+			return Step ();
 		}
 		if (name != "preview") return "no " + name + " to drag\n";
 		Input.mousePosition = new Vector3 (640f, 360f, 0f);

@@ -115,8 +115,10 @@ namespace UnityEngine {
 		/// </summary>
 		public static readonly Dictionary<int, Action> levels = new Dictionary<int, Action> ();
 
+		public static bool isLoadingLevel => pending >= 0;
+
 		/// <summary>
-		/// The level is loaded at the end of the frame.
+		/// The level is loaded at the start of the next frame.
 		/// </summary>
 		public static void LoadLevel (int index) {
 			pending = index;
