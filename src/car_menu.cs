@@ -314,14 +314,17 @@ public class car_menu : setting_menu {
 	}
 
 	/// <summary>
-	/// Both level panels are hidden first; with the two checks below the button only ever ends in
-	/// Equip or Equipped.
+	/// Both level panels are hidden first. Off when nothing is shown (no gadget yet); a gadget not owned
+	/// is bought, and the equipped one upgraded up to level 5; else Equipped or Equip.
 	/// </summary>
 	protected override void setBuyButton() {
 
 		gadget_level_panel.up_panel.Hide ();
 		gadget_level_panel.level_panel.Hide ();
 
+		if (item_displayed == string.Empty) { setBuyButtonToOff (); return; }
+		if (category == "car_gadgets" && !char_equipment_displayed.CarGadgets.ContainsKey (item_displayed)) { setBuyButtonToBuyGadget (); return; }
+		if (category == "car_gadgets" && item_displayed == getItemEquiped () && getItemLevel () < 5) { setBuyButtonToUpgradeGadget (); return; }
 		if (item_displayed == getItemEquiped ()) { setBuyButtonToEquipped (); return; }
 		if (item_displayed != getItemEquiped ()) { setBuyButtonToEquip (); return; }
 	}

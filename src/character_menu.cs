@@ -204,9 +204,12 @@ public class character_menu : setting_menu {
 		//if the item displayed is the same as the item equiped, the buy button is disabled
 		if(item_displayed==getItemEquiped()){
 			setBuyButtonToEquipped();
-		//it is not; if it is the same as the item in character_equipment, shows equip. Otherwise it shows buy
-		}else if(item_displayed!=getItemEquiped()){
+		//it is not; if it is in the items list of character_equipment, shows equip. Otherwise it shows buy and its up values
+		}else if(getItemList().Contains(item_displayed)){
 			setBuyButtonToEquip();
+		}else{
+			setBuyButtonToBuy();
+			setItemUpValues();
 		}
 	}
 	//method that set the behaviour of buy button to buy
