@@ -14,9 +14,6 @@ namespace UnityEngine {
 		}
 
 		public float magnitude => (float)Math.Sqrt (x * x + y * y);
-
-		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y, 0f);
-		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
 	}
 
 	public struct Vector3 {
