@@ -20,9 +20,9 @@ public class carUpgrade_panel : level_panel {
 	}
 
 	public void setDisplayValue(character_equipment character) {
-		tween (speed_bar, character.Car_speed);
-		tween (acceleration_bar, character.Car_acceleration);
-		tween (resistance_bar, character.Car_resistance);
+		speed_bar.tweenValue (character.Car_speed);
+		acceleration_bar.tweenValue (character.Car_acceleration);
+		resistance_bar.tweenValue (character.Car_resistance);
 	}
 
 	public void setCarName(character_equipment character) {
@@ -32,11 +32,5 @@ public class carUpgrade_panel : level_panel {
 	void resetBar(tweenBar bar) {
 		bar.Stop ();
 		bar.GetComponent<UIProgressBar> ().value = 0f;
-	}
-
-	// A running tween is stopped first: two tweens to different values would never end.
-	void tween(tweenBar bar, float value) {
-		bar.Stop ();
-		bar.tweenValue (value);
 	}
 }

@@ -21,10 +21,12 @@ public class tweenBar : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Started by name so Stop can end it with StopCoroutine by the same name.
+	/// Started by name so Stop can end it with StopCoroutine by the same name; a running tween is
+	/// stopped first, as two tweens to different values would never end.
 	/// </summary>
 	public void tweenValue(float value) {
 		
+		StopCoroutine ("tween");
 		isMoving = true;
 
 		checkVisbility ();

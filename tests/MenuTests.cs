@@ -127,6 +127,7 @@ public class MenuTests {
 		Assert.Contains ("upgrade greyed", screen);
 		Assert.Equal (0.55f, Racer.Car_speed, 3);
 		Assert.Equal (2, PlayerPrefs.GetInt ("Racer_carLevel", 0));
+		Assert.Contains ("speed bar 0.55", Run ("wait 80", "show"));
 	}
 
 	[Fact]
