@@ -51,8 +51,8 @@ public class scrollButton : MonoBehaviour {
 		//forward
 		if(state==Status.next){
 			// Forward stops when the last full page is already showing, so the grid never centers
-			// past the end; with 10 children and 4 visible it stops at index 6.
-			new_char_pos=current_index==num_child-vis_btn?null:tr.GetChild(current_index+1);
+			// past the end; with 10 children and 4 visible it stops at index 6 or beyond.
+			new_char_pos=current_index>=num_child-vis_btn?null:tr.GetChild(current_index+1);
 		//backward
 		}else{
 			new_char_pos=current_index==0?null:tr.GetChild(current_index-1);
