@@ -102,20 +102,20 @@ public class character : MonoBehaviour {
 			// finger on the car.
 			if (Physics.Raycast (ray, out hit, 500f, mask) && Input.touchCount == 1) {
 				enableRot = true;		
-				if (touch.phase == TouchPhase.Began) {
+				if (touch.phase == TouchPhase.Moved) {
 					speed = touch.deltaPosition.x * 20f;
 					delta = touch.deltaPosition.x;
 				}
 			}
 		} else if (enableRot) {
 
-			// A touch that began with less than 5 pixels of motion lets the car come to rest.
+			// A touch whose last move was under 5 pixels lets the car come to rest.
 			float _speed = Mathf.Abs (delta) > 5 ? defaultSpeed : 0f;
 			int dir = speed > 0 ? 1 : -1;
 			speed = Mathf.Lerp (speed, _speed * dir, Time.time * 0.0055f);
 
 			// Once speed is near the target it is snapped and easing stops until the next touch.
-			if (Mathf.Abs (_speed * dir) - Mathf.Abs (speed) < 0.0001) {
+			if (Mathf.Abs (_speed * dir - speed) < 0.0001) {
 				speed = _speed * dir;
 				enableRot = false;
 			}
