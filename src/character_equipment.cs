@@ -13,6 +13,7 @@ public class character_equipment {
 
 	//items
 	public System.Collections.Generic.List<string> Hats;
+	public System.Collections.Generic.List<string> Dresses;
 	/// <summary>
 	/// Gadgets are not persisted; the dictionary starts empty on every run.
 	/// </summary>
@@ -63,6 +64,8 @@ public class character_equipment {
 		Hats = new System.Collections.Generic.List<string> ();
 		// The starting hat always counts as owned, so it shows as Equip or Equipped, never Buy.
 		Hats.Add (this.hat_on);
+		// Likewise the starting dress.
+		Dresses = new System.Collections.Generic.List<string> { this.dress_on };
 
 		CarGadgets = new System.Collections.Generic.Dictionary<string, int> ();
 	}

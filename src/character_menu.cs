@@ -163,7 +163,7 @@ public class character_menu : setting_menu {
 	}
 	//method that returns the items list given its category
 	protected virtual System.Collections.Generic.List<string> getItemList (){
-		return char_equipment_displayed.Hats;
+		return category=="dresses"?char_equipment_displayed.Dresses:char_equipment_displayed.Hats;
 	}
 	//the method triggered when "c" buttons is pressed
 	public override void buyEquipe(){
