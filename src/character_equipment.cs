@@ -65,7 +65,8 @@ public class character_equipment {
 		// The starting hat always counts as owned, so it shows as Equip or Equipped, never Buy.
 		Hats.Add (this.hat_on);
 		// Likewise the starting dress.
-		Dresses = new System.Collections.Generic.List<string> { this.dress_on };
+		Dresses = new System.Collections.Generic.List<string> ();
+		Dresses.Add (this.dress_on);
 
 		CarGadgets = new System.Collections.Generic.Dictionary<string, int> ();
 	}
