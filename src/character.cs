@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Preview car that spins on its own and can be dragged round by mouse in the editor or by touch on
-/// Android.
+/// Preview character or car that spins on its own and can be dragged round by mouse in the editor
+/// or by touch on Android.
 /// </summary>
 public class character : MonoBehaviour {
 
