@@ -26,7 +26,7 @@ public class tweenBar : MonoBehaviour {
 	/// </summary>
 	public void tweenValue(float value) {
 		
-		StopCoroutine ("tween");
+		Stop ();
 		isMoving = true;
 
 		checkVisbility ();
